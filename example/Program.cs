@@ -19,8 +19,7 @@ public static class Program
             Dice_Script die = tm.dice.FirstOrDefault(d => d.gameObject.activeSelf && !d.cm.CPU);
             die?.GetComponent<Button>().onClick.Invoke();
             Goti_Status shown = tm.colours.SelectMany(c => c.meriGotiya).Select(g => g.GetComponent<Goti_Status>()).FirstOrDefault(g => g.indicator.activeSelf);
-            Vector3 at = shown == null ? default : shown.transform.position;
-            Host.RunFrame(1 / 60f, shown == null ? new Touch[0] : new[] { new Touch { phase = TouchPhase.Began, position = new Vector2(at.x, at.y) } });
+            Host.RunFrame(1 / 60f, shown == null ? new Touch[0] : new[] { Tap(shown.transform) });
         }
         Console.WriteLine("Places: 1 " + tm.first + ", 2 " + tm.second + ", 3 " + tm.third + ", 4 " + tm.fourth);
     }
@@ -96,6 +95,12 @@ public static class Program
 
         Blank("Board").AddComponent<CustomRotation>().Txt = Blank("BoardText").AddComponent<Text>();
         return tm;
+    }
+
+    // A finger put down on the screen where the target stands.
+    public static Touch Tap(Transform target)
+    {
+        return new Touch { phase = TouchPhase.Began, position = new Vector2(target.position.x, target.position.y) };
     }
 
     static GameObject Persistent(string name)

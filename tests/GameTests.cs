@@ -105,8 +105,7 @@ public class GameTests
         Roll(tm, 0, 6);
         Assert.True(Goti(tm, 0, 0).indicator.activeSelf && Goti(tm, 0, 1).indicator.activeSelf);
 
-        Vector3 at = Goti(tm, 0, 1).transform.position;
-        Frames(1, new Touch { phase = TouchPhase.Began, position = new Vector2(at.x, at.y) });
+        Frames(1, Program.Tap(Goti(tm, 0, 1).transform));
         Assert.Equal(State.home, Goti(tm, 0, 0).myState);
         Assert.Equal(State.onPath, Goti(tm, 0, 1).myState);
         Assert.False(Goti(tm, 0, 0).indicator.activeSelf || tm.colours[0].rm.gameObject.activeSelf);
