@@ -46,8 +46,6 @@ public class Color_Manager_Script : MonoBehaviour
     public Camera blueLane;
     public Camera myMainCamera;
 
-    int Temp;
-
 
     private void Start()
     {
@@ -257,8 +255,7 @@ public class Color_Manager_Script : MonoBehaviour
                     if (PlayerPrefs.GetInt("TutValue") == 2)
                     {
                         PlayerPrefs.SetInt("TutValue", 3);
-                        Temp = PlayerPrefs.GetInt("TutValue");
-                        TurnManagerScript.GameTutFunc(Temp);
+                        TurnManagerScript.GameTutFunc(PlayerPrefs.GetInt("TutValue"));
                     }
 
                     Debug.Log("THE TUTORIAL  33333333");
@@ -274,8 +271,7 @@ public class Color_Manager_Script : MonoBehaviour
                     if (PlayerPrefs.GetInt("TutValue") == 3)
                     {
                         PlayerPrefs.SetInt("TutValue", 4);
-                        Temp = PlayerPrefs.GetInt("TutValue");
-                        TurnManagerScript.GameTutFunc(Temp);
+                        TurnManagerScript.GameTutFunc(PlayerPrefs.GetInt("TutValue"));
                     }
 
                     Debug.Log("THE TUTORIAL 22222222");
@@ -293,8 +289,7 @@ public class Color_Manager_Script : MonoBehaviour
                     if (PlayerPrefs.GetInt("TutValue") == 2)
                     {
                         PlayerPrefs.SetInt("TutValue", 3);
-                        Temp = PlayerPrefs.GetInt("TutValue");
-                        TurnManagerScript.GameTutFunc(Temp);
+                        TurnManagerScript.GameTutFunc(PlayerPrefs.GetInt("TutValue"));
                     }
 
                 }
@@ -307,8 +302,7 @@ public class Color_Manager_Script : MonoBehaviour
                     if (PlayerPrefs.GetInt("TutValue") == 2 || PlayerPrefs.GetInt("TutValue") == 3)
                     {
                         PlayerPrefs.SetInt("TutValue", 4);
-                        Temp = PlayerPrefs.GetInt("TutValue");
-                        TurnManagerScript.GameTutFunc(Temp);
+                        TurnManagerScript.GameTutFunc(PlayerPrefs.GetInt("TutValue"));
                     }
                 }
             }
