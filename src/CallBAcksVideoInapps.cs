@@ -18,7 +18,7 @@ public class CallBAcksVideoInapps : MonoBehaviour
         }
         else if (GirlGameConfigs.currentRewardDetrails == GTARewardType.videoRewardCoinsDouble)
         {
-            AddCoinsCallBack((GirlGameConfigs.mee.videoRewardCoinsToAdd*2));
+            AddCoinsCallBack(GirlGameConfigs.mee.videoRewardCoinsToAdd * 2);
         }
         else if (GirlGameConfigs.currentRewardDetrails == GTARewardType.unlockWeapon)
         {
